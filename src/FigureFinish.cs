@@ -7,8 +7,8 @@ public class FigureFinish : MonoBehaviour
 {
     private int fullElement;
     /// <summary>
-    /// Static, so all FigureFinish instances share one count and it survives scene reloads until
-    /// reset here.
+    /// Static, so all FigureFinish instances share one count; Start resets it when the scene
+    /// (re)loads.
     /// </summary>
     public static int myElement;
     public GameObject myPuzzl;
@@ -20,6 +20,7 @@ public class FigureFinish : MonoBehaviour
         // Each direct child of myPuzzl is taken as one piece that must be placed; grandchildren
         // are not counted.
         fullElement = myPuzzl.transform.childCount;
+        myElement = 0;
     }
 
     // Update is called once per frame

@@ -7,7 +7,7 @@ public class FishFinish : MonoBehaviour
 {
     private int fullElement;
     /// <summary>
-    /// Static: shared by all FishFinish instances and kept across scene loads until reset below.
+    /// Static: shared by all FishFinish instances; Start resets it when the scene (re)loads.
     /// </summary>
     public static int myElement;
     public GameObject myPuzzl;
@@ -18,6 +18,7 @@ public class FishFinish : MonoBehaviour
     {
         // Each direct child of myPuzzl counts as one piece to place.
         fullElement = myPuzzl.transform.childCount;
+        myElement = 0;
     }
 
     // Update is called once per frame

@@ -128,7 +128,8 @@ public abstract class PuzzleTests<TPiece, TFinish>
     [Fact]
     public void WinPanelShowsOnceEveryChildOfThePuzzleIsPlaced()
     {
-        Count = 0;
+        // Left over from a piece placed before the scene was reloaded: Start must clear it.
+        Count = 1;
         GameObject puzzle = Make("puzzle", 0, 0);
         GameObject[] pieces = { Make("piece1", 0, 0, puzzle), Make("piece2", 0, 0, puzzle) };
         foreach (GameObject o in pieces) Field(Piece(o), "form").transform.localPosition = new Vector2(100, 100);
